@@ -63,7 +63,7 @@ public class GameControl : MonoBehaviour
 
     }
 
-    Color RandRomColor()//随机数色，返回一个color
+    Color RandomColor()//随机数色，返回一个color
     {
         currentColorInt = Random.Range(0, 7);
         return colors[currentColorInt];
@@ -71,7 +71,7 @@ public class GameControl : MonoBehaviour
 
     void CreateImage()
     {
-        Color tt = RandRomColor();
+        RandomColor();
         Sprite image = images[7 * Random.Range(0, 2) + currentColorInt];
 
         color.overrideSprite = image;
