@@ -76,7 +76,7 @@ public class GameControl : MonoBehaviour
 
         color.overrideSprite = image;
 
-        arrrandom();
+        ShuffleButtons();
 
     }
 
@@ -150,7 +150,7 @@ public class GameControl : MonoBehaviour
         CurScoreText.text = score.ToString();
     }
 
-    void arrrandom()//随机打乱按钮位置
+    void ShuffleButtons()//随机打乱按钮位置
     {
         GameObject gametemp = new GameObject();
 
