@@ -7,7 +7,7 @@ public class GameControl : MonoBehaviour
 {
     public Sprite[] images;
     Color[] colors = new Color[7];
-    Image color;
+    Image colorImage;
     public int score;
     int currentColorInt;
     public Text CurScoreText;
@@ -22,7 +22,7 @@ public class GameControl : MonoBehaviour
     {
         
         GameObject image = GameObject.FindGameObjectWithTag("ColorImage");
-        color = image.GetComponent<Image>();
+        colorImage = image.GetComponent<Image>();
         score = PlayerPrefs.GetInt("payScore");
     }
 
@@ -40,15 +40,15 @@ public class GameControl : MonoBehaviour
         }
         else if(i <1)
         {
-            color.overrideSprite = images[17];
+            colorImage.overrideSprite = images[17];
         }
         else if(i<2)
         {
-            color.overrideSprite = images[16];
+            colorImage.overrideSprite = images[16];
         }
         else if(i<3)
         {
-            color.overrideSprite = images[15];
+            colorImage.overrideSprite = images[15];
             MaxScoreText.text = getMaxScore().ToString();
             CurScoreText.text = score.ToString();
         }
@@ -74,7 +74,7 @@ public class GameControl : MonoBehaviour
         RandomColor();
         Sprite image = images[7 * Random.Range(0, 2) + currentColorInt];
 
-        color.overrideSprite = image;
+        colorImage.overrideSprite = image;
 
         ShuffleButtons();
 
