@@ -21,8 +21,7 @@ public class GameControl : MonoBehaviour
     void Start()
     {
         
-        GameObject image = GameObject.FindGameObjectWithTag("ColorImage");
-        colorImage = image.GetComponent<Image>();
+        colorImage = GameObject.FindGameObjectWithTag("ColorImage").GetComponent<Image>();
         score = PlayerPrefs.GetInt("payScore");
     }
 
@@ -72,9 +71,7 @@ public class GameControl : MonoBehaviour
     void CreateImage()
     {
         RandomColor();
-        Sprite image = images[7 * Random.Range(0, 2) + currentColorInt];
-
-        colorImage.overrideSprite = image;
+        colorImage.overrideSprite = images[7 * Random.Range(0, 2) + currentColorInt];
 
         ShuffleButtons();
 
