@@ -15,7 +15,7 @@ public class GameControl : MonoBehaviour
     public GameObject OverPanel;
     public bool t;
     public GameObject[] Buts;
-    float i = 4;
+    float countdown = 4;
 
 
     void Start()
@@ -27,9 +27,9 @@ public class GameControl : MonoBehaviour
 
     void Update()
     {
-        i -= Time.deltaTime;
+        countdown -= Time.deltaTime;
 
-        if (i < 0)
+        if (countdown < 0)
         {
             while (!t)
             {
@@ -37,15 +37,15 @@ public class GameControl : MonoBehaviour
                 t = !t;
             }
         }
-        else if(i <1)
+        else if(countdown <1)
         {
             colorImage.overrideSprite = images[17];
         }
-        else if(i<2)
+        else if(countdown<2)
         {
             colorImage.overrideSprite = images[16];
         }
-        else if(i<3)
+        else if(countdown<3)
         {
             colorImage.overrideSprite = images[15];
             MaxScoreText.text = getMaxScore().ToString();
@@ -141,7 +141,7 @@ public class GameControl : MonoBehaviour
     {
         OverPanel.SetActive(false);
         
-        i = 3;
+        countdown = 3;
 
         score = 0;
         CurScoreText.text = score.ToString();
