@@ -64,14 +64,14 @@ public class GameControl : MonoBehaviour
 
     Color RandomColor()//随机数色，返回一个color
     {
-        currentColorInt = Random.Range(0, 7);
+        currentColorInt = Random.Range(0, colors.Length);
         return colors[currentColorInt];
     }
 
     void CreateImage()
     {
         RandomColor();
-        colorImage.overrideSprite = images[7 * Random.Range(0, 2) + currentColorInt];
+        colorImage.overrideSprite = images[colors.Length * Random.Range(0, 2) + currentColorInt];
 
         ShuffleButtons();
 
