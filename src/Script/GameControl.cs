@@ -128,7 +128,7 @@ public class GameControl : MonoBehaviour
             else
             {
                 ShowScore();
-            };
+            }
         }
     }
 
